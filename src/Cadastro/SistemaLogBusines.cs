@@ -43,9 +43,7 @@ namespace KsSistemaLog.Cadastro
                               ,[idCodigoErro]
                           FROM [dbo].[KsSistemaLog]";
 
-                DataTable dt = dba.getDataTable(SQL,null);
-              
-                return dt;
+                return dba.getDataTable(SQL,null);
             }
             catch (Exception ex)
             {
@@ -181,9 +179,7 @@ namespace KsSistemaLog.Cadastro
 
 
                 // Null parameters because the id is already inside the statement text.
-                DataTable dt = dba.getDataTable(SQL,null);
-              
-                return dt;
+                return dba.getDataTable(SQL,null);
             }
             catch (Exception ex)
             {
